@@ -4,6 +4,11 @@ using System;
 [Serializable]
 public partial class muzzleFlash : MonoBehaviour
 {
+    public float minLife;
+    public float maxLife;
+    private float destroyTime;
+    private float angle;
+
     public muzzleFlash()
     {
         minLife = 0.01f;

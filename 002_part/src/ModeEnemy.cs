@@ -1,0 +1,5 @@
+public enum ModeEnemy
+{
+		pursuit,
+		die
+}

@@ -1,0 +1,7 @@
+/// <summary>
+/// The store build; picks the effect prefabs.
+/// </summary>
+public enum StoreType
+{
+		Full0
+}
