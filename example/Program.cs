@@ -79,7 +79,7 @@ public static class Host
 		s.AppendFormat ("player {0} heading {1:F0} pitch {2:F0} | {3} | body {4:F2} | light {5} | {6}{7}\n", t.position, t.eulerAngles.y,
 			ui._joyStickDragNGUI._trTargetY.localRotation.eulerAngles.x, player.GetComponent<Animation> ().playing, body.localPosition.y,
 			GameObject.Find ("Light") != null ? "on" : "off", guns.Length > 0 ? guns [0].name : "-", guns.Length > 0 && guns [0]._soundFire.isPlaying ? " firing sound" : "");
-		s.AppendFormat ("camera {0} at {1} | flashes {2} shells {3} sparks {4}", Camera.main.gameObject.name, Camera.main.transform.position,
+		s.AppendFormat ("camera {0} at {1} | flashes {2} shells {3} sparks {4}", Camera.main.name, Camera.main.transform.position,
 			count ("MuzzleFlash"), count ("BulletCase"), count ("Spark"));
 		foreach (GameObject label in GameObject.FindGameObjectsWithTag ("LabelHitScore")) {
 			s.Append (" | label \"" + label.GetComponent<UILabel> ().text + "\"");

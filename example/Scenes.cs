@@ -108,7 +108,7 @@ public static class Scenes
 			Enemy0 shooter = go.AddComponent<Enemy0> ();
 			shooter._soundDie = sound (go);
 			shooter._pointBulletStart = make ("PointBullet", go.transform, 0, 1.3f, 0.6f).transform;
-			shooter._prefabBullet = effect ("EnemyBullet", "Untagged", 2);
+			shooter._prefabBullet = effect ("EnemyBullet", "Untagged", 3);
 			shooter._life = life;
 		} else if (type == 1) {
 			Enemy1 melee = go.AddComponent<Enemy1> ();

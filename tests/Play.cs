@@ -25,4 +25,11 @@ static class Play
 	public static ScenePlay scene { get { return GameObject.Find ("Scene").GetComponent<ScenePlay> (); } }
 	public static Platform platform { get { return GameObject.Find ("Scene").GetComponent<Platform> (); } }
 	public static int count (string tag) { return GameObject.FindGameObjectsWithTag (tag).Length; }
+
+	// A copy of the stage's enemy prefab, as the stage spawns them.
+	public static Enemy spawn (int index, float x, float y, float z)
+	{
+		GameObject prefab = GameObject.Find ("Scene").GetComponent<ScenePlayStage> ()._prefabEnemys [index];
+		return ((GameObject)Object.Instantiate (prefab, new Vector3 (x, y, z), Quaternion.identity)).GetComponent<Enemy> ();
+	}
 }
