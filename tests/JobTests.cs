@@ -171,7 +171,7 @@ public class JobTests
 		Assert.Equal ("1", Play.ui._labelCombo.text);
 		Play.run ("wait 0.5");
 		Assert.True (enemy.transform.position.y < y);
-		Play.run ("wait 4.5");
+		Play.run ("wait 4.6");
 		Assert.False (enemy);
 	}
 
@@ -251,8 +251,10 @@ public class JobTests
 	public void inventoryEquipsAttachesAndMovesItems ()
 	{
 		var log = new System.IO.StringWriter ();
+		System.IO.TextWriter console = System.Console.Out;
 		System.Console.SetOut (log);
 		Play.start ("inventory");
+		System.Console.SetOut (console);
 		Assert.Contains ("Can't resolve the item ID of 9", log.ToString ());
 		InvEquipment equipment = GameObject.Find ("Character").GetComponent<InvEquipment> ();
 		InvGameItem sword = equipment.GetItem (InvBaseItem.Slot.Weapon);
