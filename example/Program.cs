@@ -131,7 +131,7 @@ static class Program
 		string line;
 		while ((line = System.Console.ReadLine ()) != null) {
 			System.Console.WriteLine ("> " + line);
-			System.Console.WriteLine (Host.command (line) ? Host.screen () : "unknown command: " + line);
+			System.Console.WriteLine (Host.command (line) ? Host.screen () : "unknown command, or nothing by that name: " + line);
 		}
 	}
 }

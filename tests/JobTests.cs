@@ -137,6 +137,7 @@ public class JobTests
 		Enemy enemy = Play.spawn (0, 0, 0, 8);
 		Play.run ("wait 2.1");
 		Assert.InRange (enemy.transform.position.z, 6, 6.1f);
+		Assert.Equal (0, enemy.GetComponent<Animator> ().GetFloat ("speed"));
 		Assert.Equal (2, GameObject.FindGameObjectsWithTag ("Untagged").Count (o => o.name == "EnemyBullet(Clone)"));
 		Play.run ("fire on", "wait 0.4", "fire off");
 		Assert.Equal (ModeEnemy.die, enemy._mode);
