@@ -24,21 +24,23 @@ public static class Host
 	{
 		string[] w = line.Split (' ', System.StringSplitOptions.RemoveEmptyEntries);
 		string verb = w.Length > 0 ? w [0] : "";
-		GameObject drag = GameObject.Find ("JoyStickDrag");
+		VCAnalogJoystickBase stick = VCAnalogJoystickBase.GetInstance ("stick");
+		VCButtonBase fire = VCButtonBase.GetInstance ("buttonFire");
+		GameObject drag = GameObject.Find ("JoyStickDrag"), named = w.Length == 2 ? GameObject.Find (w [1]) : null;
 		int frames = 1;
 		if (verb == "wait" && w.Length == 2) {
 			frames = (int)System.Math.Round (float.Parse (w [1]) / Engine.frameTime);
-		} else if (verb == "stick" && w.Length == 3 && VCAnalogJoystickBase.GetInstance ("stick") != null) {
-			VCAnalogJoystickBase.GetInstance ("stick").AxisX = float.Parse (w [1]);
-			VCAnalogJoystickBase.GetInstance ("stick").AxisY = float.Parse (w [2]);
-		} else if (verb == "fire" && w.Length == 2 && VCButtonBase.GetInstance ("buttonFire") != null) {
-			VCButtonBase.GetInstance ("buttonFire").Pressed = w [1] == "on";
+		} else if (verb == "stick" && w.Length == 3 && stick != null) {
+			stick.AxisX = float.Parse (w [1]);
+			stick.AxisY = float.Parse (w [2]);
+		} else if (verb == "fire" && w.Length == 2 && fire != null) {
+			fire.Pressed = w [1] == "on";
 		} else if (verb == "hold" && w.Length == 2 && drag != null) {
 			drag.SendMessage ("OnPress", w [1] == "on");
 		} else if (verb == "drag" && w.Length == 3 && drag != null) {
 			drag.SendMessage ("OnDrag", new Vector2 (float.Parse (w [1]), float.Parse (w [2])));
-		} else if (verb == "tap" && w.Length == 2 && GameObject.Find (w [1]) != null) {
-			GameObject.Find (w [1]).SendMessage ("OnClick");
+		} else if (verb == "tap" && named != null) {
+			named.SendMessage ("OnClick");
 		} else if (verb == "escape") {
 			Engine.press (KeyCode.Escape);
 		} else {
@@ -131,7 +133,13 @@ static class Program
 		string line;
 		while ((line = System.Console.ReadLine ()) != null) {
 			System.Console.WriteLine ("> " + line);
-			System.Console.WriteLine (Host.command (line) ? Host.screen () : "unknown command, or nothing by that name: " + line);
+			bool done;
+			try {
+				done = Host.command (line);
+			} catch (System.FormatException) {
+				done = false;
+			}
+			System.Console.WriteLine (done ? Host.screen () : "unknown command, or nothing by that name: " + line);
 		}
 	}
 }

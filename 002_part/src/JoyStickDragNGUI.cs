@@ -19,10 +19,6 @@ public class JoyStickDragNGUI : MonoBehaviour
 		/// True while a touch holds the area.
 		/// </summary>
 		public bool _isTouchState;
-		/// <summary>
-		/// Degrees per dragged pixel; a quarter of it when detailed.
-		/// </summary>
-		public float _speed = 0.2f;
 
 		private void OnPress (bool pressed)
 		{
@@ -34,7 +30,8 @@ public class JoyStickDragNGUI : MonoBehaviour
 				if (_isLock) {
 						return;
 				}
-				float speed = _isDetailed ? _speed / 4 : _speed;
+				// Degrees per dragged pixel.
+				float speed = _isDetailed ? 0.05f : 0.2f;
 				_trTargetX.Rotate (new Vector3 (0, delta.x * speed, 0));
 				_trTargetY.Rotate (new Vector3 (-delta.y * speed, 0, 0));
 		}
