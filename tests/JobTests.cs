@@ -213,6 +213,12 @@ public class JobTests
 		Assert.False (Play.player._light.activeSelf);
 		Assert.Equal ("Score 0", GameObject.FindGameObjectsWithTag ("Popup") [0].GetComponent<NGUIPopup0> ()._label.text);
 		Assert.Contains ("score 0 on stage 0", Play.platform.calls);
+
+		Play.start ("0");
+		Play.run ("tap gun1");
+		Play.player.stop (100);
+		Assert.Same (Play.ui._cameraMain, Camera.main);
+		Assert.Equal (1, Play.count ("Popup"));
 	}
 
 	[Fact]

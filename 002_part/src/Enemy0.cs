@@ -66,7 +66,8 @@ public class Enemy0 : Enemy
 	
 		private void startBullet ()
 		{
-				if (_player._life <= 0) {
+				// No shots once the player or this enemy is dead.
+				if (_player._life <= 0 || _mode == ModeEnemy.die) {
 						return;
 				}
 				if (Time.time < _timeAttack) {

@@ -233,8 +233,9 @@ public class Player : Char
 				if (_life <= 0) {
 						_ani.CrossFade ("soldierDieFront");
 						// Death always uses the third-person camera so the death animation is
-						// seen.
+						// seen; a gun change in progress must not block the switch.
 						if (_isFPS) {//如果FPS模式，换Third模式
+								_lockButton = false;
 								clickCamera ();
 						}
 						Camera.main.GetComponent<SmoothFollow> ().height = 5.5f;
