@@ -10,7 +10,7 @@ public abstract class Char : MonoBehaviour
 		/// <summary>
 		/// Takes the damage.
 		/// </summary>
-		public abstract void stop (int damage);
+		public abstract void takeDamage (int damage);
 
 		public abstract void addJump (float add);
 }

@@ -81,7 +81,7 @@ public class Enemy0 : Enemy
 				Invoke ("startBullet", 1);
 		}
 	
-		public override void stop (int damage)
+		public override void takeDamage (int damage)
 		{
 				// Dead enemies ignore further hits so score and effects fire once.
 				if (_mode == ModeEnemy.die) {

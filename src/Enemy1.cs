@@ -66,12 +66,12 @@ public class Enemy1 : Enemy
 						_tr.rotation = Quaternion.Euler (_tempRotate);
 						if (Time.time > _timeAttack) {
 								_timeAttack = Time.time + 1 / _rateAttack;
-								_player.stop (10);
+								_player.takeDamage (10);
 						}
 				}
 		}
 	
-		public override void stop (int damage)
+		public override void takeDamage (int damage)
 		{
 				if (_mode == ModeEnemy.die) {
 						return;

@@ -55,12 +55,12 @@ public class Enemy2 : Enemy
 						_tr.rotation = Quaternion.Euler (_tempRotate);
 						if (Time.time > _timeAttack) {
 								_timeAttack = Time.time + 1 / _rateAttack;
-								_player.stop (2);
+								_player.takeDamage (2);
 						}
 				}
 		}
 	
-		public override void stop (int damage)
+		public override void takeDamage (int damage)
 		{
 				if (_mode == ModeEnemy.die) {
 						return;

@@ -123,7 +123,7 @@ public class Gun : MonoBehaviour
 						}
 						if (Physics.Raycast (_pointRay.position, _pointRay.forward, out _hitTarget, 100)) {
 								if (_hitTarget.transform.tag == "Enemy") {
-										_hitTarget.transform.GetComponent<Enemy> ().stop (_damage);
+										_hitTarget.transform.GetComponent<Enemy> ().takeDamage (_damage);
 										// The spark depends on the store type: index 1 for Full0,
 										// otherwise 2; index 0 is for non-enemy hits.
 										if (GameMain._store == StoreType.Full0) {

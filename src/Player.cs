@@ -217,7 +217,7 @@ public class Player : Char
 				ts.Play (true);
 		}
 	
-		public override void stop (int damage)
+		public override void takeDamage (int damage)
 		{
 				// Damage after death is ignored so gameOver runs once.
 				if (_life <= 0) {
@@ -428,7 +428,7 @@ public class Player : Char
 				}
 				//out of plane
 				if (_tr.position.y < -10) {
-						stop (_LIFE);
+						takeDamage (_LIFE);
 						return;
 				}				
 				if (Time.timeScale == 0) {

@@ -52,7 +52,7 @@ public class JobTests
 		Assert.Equal (10, Play.player._trY.localRotation.eulerAngles.x, 2);
 		Play.run ("tap detail", "drag 100 0");
 		Assert.Equal (25, Play.player.transform.eulerAngles.y, 2);
-		Play.player.stop (100);
+		Play.player.takeDamage (100);
 		Play.run ("drag 100 0");
 		Assert.Equal (25, Play.player.transform.eulerAngles.y, 2);
 	}
@@ -168,7 +168,7 @@ public class JobTests
 		Play.run ("wait 0.2");
 		Assert.Equal (100 - 2 * damage, Play.player._life);
 		y = enemy.transform.position.y;
-		enemy.stop (enemy._life);
+		enemy.takeDamage (enemy._life);
 		Assert.Equal ("1", Play.ui._labelCombo.text);
 		Play.run ("wait 0.5");
 		Assert.True (enemy.transform.position.y < y);
@@ -216,7 +216,7 @@ public class JobTests
 
 		Play.start ("0");
 		Play.run ("tap gun1");
-		Play.player.stop (100);
+		Play.player.takeDamage (100);
 		Assert.Same (Play.ui._cameraMain, Camera.main);
 		Assert.Equal (1, Play.count ("Popup"));
 	}

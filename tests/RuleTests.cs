@@ -41,16 +41,16 @@ public class RuleTests
 	public void damageAfterDeathIsIgnored ()
 	{
 		Play.start ("0");
-		Play.player.stop (100);
-		Play.player.stop (10);
+		Play.player.takeDamage (100);
+		Play.player.takeDamage (10);
 		Assert.Equal (0, Play.player._life);
 		Assert.Single (Play.platform.calls, c => c.StartsWith ("score"));
 
 		Play.start ("0");
 		Enemy enemy = Play.spawn (1, 0, 0, 8);
 		Play.run ("wait 0.02");
-		enemy.stop (20);
-		enemy.stop (20);
+		enemy.takeDamage (20);
+		enemy.takeDamage (20);
 		Assert.Equal (0, enemy._life);
 		Assert.Equal ("1", Play.ui._labelCombo.text);
 	}
@@ -109,7 +109,7 @@ public class RuleTests
 		Play.run ("escape", "escape", "tap pause");
 		Assert.Equal (1, Play.count ("Popup"));
 		Play.run ("tap resume");
-		Play.player.stop (100);
+		Play.player.takeDamage (100);
 		Play.run ("escape", "tap pause");
 		Assert.Equal (1, Time.timeScale);
 		Assert.Equal ("Score 0", GameObject.FindGameObjectsWithTag ("Popup").Single ().GetComponent<NGUIPopup0> ()._label.text);
