@@ -110,10 +110,10 @@ public class Gun : MonoBehaviour
 						return;
 				}
 				_muzzleFlash._on = isFire;
-				// _temp is set by MuzzleFlashGenerator on each flash, so shots follow its rate
+				// _isShotReady is set by MuzzleFlashGenerator on each flash, so shots follow its rate
 				// instead of the frame rate.
-				if (isFire && _muzzleFlash._temp) {
-						_muzzleFlash._temp = false;
+				if (isFire && _muzzleFlash._isShotReady) {
+						_muzzleFlash._isShotReady = false;
 						//开火使用子弹
 						if (!_player.useBullet ()) {
 								return;

@@ -1,8 +1,8 @@
 using UnityEngine;
 
 /// <summary>
-/// Spawns a flash and a shell at _rate per second while _on, and sets _temp to signal Gun that a
-/// shot can be taken.
+/// Spawns a flash and a shell at _rate per second while _on, and sets _isShotReady to signal Gun
+/// that a shot can be taken.
 /// </summary>
 public class MuzzleFlashGenerator : MonoBehaviour
 {
@@ -17,7 +17,7 @@ public class MuzzleFlashGenerator : MonoBehaviour
 		private float _nextMuzzleFlashTime;
 		public Transform _pointBulletCase;
 		public bool _on = true;
-		public bool _temp;
+		public bool _isShotReady;
 
 		private void Update ()
 		{
@@ -37,7 +37,7 @@ public class MuzzleFlashGenerator : MonoBehaviour
 						obj = Instantiate (_bulletCasePrefab, _pointBulletCase.position, _pointBulletCase.rotation) as GameObject;//子弹壳出生点
 						BulletCase bulletCase = obj.GetComponent<BulletCase> ();
 						bulletCase.velocity = transform.TransformDirection (_velocity) + Random.insideUnitSphere * 0.3f;//方向
-						_temp = true;
+						_isShotReady = true;
 				}
 		}
 }
